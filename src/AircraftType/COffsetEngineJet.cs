@@ -1,0 +1,63 @@
+using FSUIPC;
+using System;
+
+namespace VALREFEN.AircraftType
+{
+    /// <summary>
+    /// Jet N1 offsets, added on top of the common aircraft data.
+    /// </summary>
+    public class COffsetEngineJet : COffsetAircraft
+    {
+        private readonly Offset<double> _percentN1Engine1 = new Offset<double>("JetEngines", 0x2000);
+        private readonly Offset<double> _percentN1Engine2 = new Offset<double>("JetEngines", 0x2100);
+
+        /// <summary>
+        /// Both N1 values are set to zero on construction, so the first write after building sends
+        /// zeros.
+        /// </summary>
+        public COffsetEngineJet()
+        {
+            _percentN1Engine1.Value = 0;
+            _percentN1Engine2.Value = 0;
+        }
+
+        #region Public Properties
+
+        public int PercentN1Engine1
+        {
+            
+            get
+            {
+                int retVal;
+
+                // Converting to int rounds the percentage to the nearest whole value.
+                retVal = Convert.ToInt32(_percentN1Engine1.Value);
+
+                return retVal;
+            }
+            set
+            {
+                _percentN1Engine1.Value = value;
+            }
+        }
+
+        public int PercentN1Engine2
+        {
+            
+            get
+            {
+                int retVal;
+
+                retVal = Convert.ToInt32(_percentN1Engine2.Value);
+
+                return retVal;
+            }
+            set
+            {
+                _percentN1Engine2.Value = value;
+            }
+        }
+
+        #endregion
+    }
+}
