@@ -258,7 +258,7 @@ namespace VALREFEN.AircraftType
         {
             // The raw value scales a full circle onto 2 to the power 32 steps; 1073741824 is 90
             // degrees.
-            get { return Convert.ToInt32(_playerHeadingTrue.Value * 360 / 4294967296.0); }
+            get { return Convert.ToInt32(_playerHeadingTrue.Value * 360.0 / 4294967296.0); }
         }
 
         public int Bearing

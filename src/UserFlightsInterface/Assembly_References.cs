@@ -217,3 +217,67 @@ namespace VALREFEN.AircraftReservation {
     }
     
 }
+namespace VALREFEN.SendFlightReport {
+    
+    /// <summary>
+    /// Client proxy for the flight report service: flight validity, status, network, simulator and
+    /// position of a flight, and the upload of its report files.
+    /// </summary>
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [global::System.Diagnostics.DebuggerStepThroughAttribute()]
+    public class SendFlightReportClient : global::System.ServiceModel.ClientBase<ISendFlightReport>, ISendFlightReport {
+        public SendFlightReportClient() {
+        }
+        
+        /// <summary>
+        /// Writes the block at the given byte index of the named file; "Ok" when it was stored.
+        /// </summary>
+        public string SendFile(string filename, byte[] block, int index) {
+            return base.Channel.SendFile(filename, block, index);
+        }
+        
+        public string EvaluateFlight(int flight) {
+            return base.Channel.EvaluateFlight(flight);
+        }
+        
+        public void SetFlightStatus(int idFlight, string flightStatus) {
+            base.Channel.SetFlightStatus(idFlight, flightStatus);
+        }
+        
+        public void SetNetworkStatus(int idFlight, string networkStatus) {
+            base.Channel.SetNetworkStatus(idFlight, networkStatus);
+        }
+        
+        public bool CheckFlightValidity(int idFlight, string callsign) {
+            return base.Channel.CheckFlightValidity(idFlight, callsign);
+        }
+        
+        public void SetAircraftPosition(int idAirframe, double latitude, double longitude, int heading, int altitude) {
+            base.Channel.SetAircraftPosition(idAirframe, latitude, longitude, heading, altitude);
+        }
+        
+        public void SetSimRunning(int idFLight, string simRunning) {
+            base.Channel.SetSimRunning(idFLight, simRunning);
+        }
+    }
+}
+namespace VALREFEN.LoginService {
+    
+    /// <summary>
+    /// Client proxy for the pilots' login; the password is sent encrypted by Utils.Encrypt.
+    /// </summary>
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [global::System.Diagnostics.DebuggerStepThroughAttribute()]
+    public class LoginServiceClient : global::System.ServiceModel.ClientBase<ILoginService>, ILoginService {
+        public LoginServiceClient() {
+        }
+        
+        public bool Login(string user, string password) {
+            return base.Channel.Login(user, password);
+        }
+        
+        public string FullName(string callsign) {
+            return base.Channel.FullName(callsign);
+        }
+    }
+}

@@ -48,4 +48,23 @@ namespace VALREFEN.Utility
         Arrival = 17,
         Error = -1,
     };
+
+    /// <summary>
+    /// One sample of the approach, taken each tick of the Landing phase within a segment.
+    /// </summary>
+    public class ApproachValues
+    {
+        public int VerticalSpeed { get; set; }
+        public int GroundSpeed { get; set; }
+        public int Altitude { get; set; }
+        public System.DateTime Timing { get; set; }
+    }
+
+    /// <summary>
+    /// A row of IVAO's whazzup pilots list (clients.pilots); only the member id is read.
+    /// </summary>
+    public class IVAOPilotsClient
+    {
+        public string userId { get; set; }
+    }
 }

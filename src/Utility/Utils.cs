@@ -164,7 +164,7 @@ namespace VALREFEN.Utility
             }
             if (flight.IsInitialized)
             {
-                flight.FuelConsumption = (double)flight.OffBlockFuel - offsets.ActualFuelOnBoardMass;
+                flight.FuelConsumption = (int)flight.OffBlockFuel - offsets.ActualFuelOnBoardMass;
 
                 switch (flight)
                 {

@@ -153,7 +153,7 @@ namespace VALREFEN.Utility
                 WebClient client = new WebClient();
                 // The pilot counts as online when the response text contains the CID anywhere. An
                 // empty CID leaves a double slash in the URL.
-                vatsimIsOnline = client.DownloadString("https://api.vatsim.net/v2/members/" + vatsimCID + "/status").Contains(vatsimCID);
+                vatsimIsOnline = client.DownloadString(Settings.Default.VATSIMStatusURL + vatsimCID + "/status").Contains(vatsimCID);
                 return vatsimIsOnline;
             }
             catch(Exception)
@@ -283,8 +283,8 @@ namespace VALREFEN.Utility
 
     static class VALREFENEndPoints
     {
-        private static string hoppieAddress = "https://www.hoppie.nl/acars/system/connect.html",
-                            endpoint = "https://www.vaportal.example/";
+        private static string hoppieAddress = Settings.Default.HoppieURL,
+                            endpoint = Settings.Default.PortalURL;
         public static EndpointAddress endpointSignalR = new EndpointAddress(endpoint),
                                       endpointAddressLogin = new EndpointAddress(endpoint + "LoginService.svc"),
                                       endpointAddressRetrieve = new EndpointAddress(endpoint + "UserFlightsInterface.svc"),
