@@ -75,7 +75,8 @@ namespace VALREFEN.Portal
             this.baseAddress = baseAddress;
             // One host a contract: Mono's WCF gives each host one HTTP listener, on every interface
             // (its exact host mode fails to bind), and one host's endpoints would share the first
-            // one's address.
+            // one's address. Each host keeps pool threads waiting, so the pool starts larger.
+            ThreadPool.SetMinThreads(64, 64);
             BasicHttpBinding binding = new();
             foreach (Type contract in new[] { typeof(ILoginService), typeof(IUserFlightsInterface), typeof(ISendFlightReport), typeof(IAircraftReservation),
                                               typeof(ICheckVALREFENVersion), typeof(IFlightBookingCheck), typeof(IMaintenanceInfo) })
