@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.IO;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using FSUIPC;
@@ -332,20 +333,17 @@ namespace VALREFEN
         }
 
         /// <summary>
-        /// Writes the report and its check file in LogDataPath and uploads both.
+        /// Writes the report and its check file in LogDataPath and uploads both; where they could
+        /// not be written, WriteXmlReport has said so.
         /// </summary>
         private void SendReport()
         {
             string flightNumber = flight.IDFlight.ToString(VALREFENConstants.FlightNumberFormat);
             Utils.WriteXmlReport(flight.IDFlight, flight);
-            try
+            if (File.Exists(Settings.Default.LogDataPath + "/ELTAFENFlight" + flightNumber + ".xml"))
             {
                 Utils.SendFilesToELTAFEN("/ELTAFENFlight" + flightNumber + ".xml");
                 Utils.SendFilesToELTAFEN("/checkELTAFEN" + flightNumber + ".xml");
-            }
-            catch (Exception ex)
-            {
-                LogError(ex);
             }
         }
 

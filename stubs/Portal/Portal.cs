@@ -13,7 +13,6 @@ using System.ServiceModel;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
-using System.Web;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using VALREFEN.AircraftReservation;
@@ -282,7 +281,8 @@ namespace VALREFEN.Portal
             else if (path == "/acars/system/connect.html")
             {
                 using StreamReader reader = new(context.Request.InputStream);
-                var form = HttpUtility.ParseQueryString(reader.ReadToEnd());
+                Dictionary<string, string> form = reader.ReadToEnd().Split('&').Select(field => field.Split('='))
+                    .ToDictionary(field => field[0], field => Uri.UnescapeDataString(field[1].Replace('+', ' ')));
                 Print("Telex " + form["type"] + " from " + form["from"] + " to " + form["to"] + ": " + form["packet"]);
                 answer = "ok";
             }
