@@ -145,7 +145,8 @@ namespace VALREFEN.Tests
 
         public void Click(string name) => Control<Button>(name).PerformClick();
 
-        public void Menu(string name) => ((ToolStripMenuItem)Control<MenuStrip>("mnuMain").Items.Find(name, true).Single()).PerformClick();
+        public void Menu(string name) => Control<MenuStrip>("mnuMain").Items.OfType<ToolStripMenuItem>()
+            .SelectMany(item => item.DropDownItems.OfType<ToolStripMenuItem>().Prepend(item)).Single(item => item.Name == name).PerformClick();
 
         public CFlight Flight => (CFlight)typeof(MainForm).GetField("flight", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Form);
 
