@@ -208,7 +208,8 @@ namespace FSUIPC
                 string text = Encoding.ASCII.GetString(memory, address, length);
                 return text.Split('\0')[0];
             }
-            byte[] bytes = memory.Skip(address).Take(length).ToArray();
+            byte[] bytes = new byte[length];
+            Array.Copy(memory, address, bytes, 0, length);
             if (type == typeof(byte[])) return bytes;
             if (type == typeof(BitArray)) return new BitArray(bytes);
             if (type == typeof(byte)) return bytes[0];
