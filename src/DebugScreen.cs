@@ -142,8 +142,7 @@ namespace VALREFEN
                     lblMAP.Text = offsetsEngine.EngineMAP.ToString("n2");
                     lblOilQuantity.Text = offsetsEngine.EngineOilQuantity.ToString();
                     lblVibrations.Text = offsetsEngine.EngineVibration.ToString();
-                    // "e0" gives scientific notation with no decimals, so 350 shows as "4e+002".
-                    lblCHT.Text = offsetsEngine.EngineCHT.ToString("e0");
+                    lblCHT.Text = offsetsEngine.EngineCHT.ToString("n2");
                     lblITT.Text = offsetsEngine.EngineITT.ToString();
                     
                     lblEngineTorque.Text = offsetsEngine.EngineTorque.ToString(); 

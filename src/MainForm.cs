@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Runtime.CompilerServices;
+using System.ServiceModel;
 using System.Windows.Forms;
 using FSUIPC;
 using VALREFEN.AircraftReservation;
@@ -62,6 +63,14 @@ namespace VALREFEN
         }
 
         /// <summary>
+        /// Closes a service client; one whose channel a failed call faulted is aborted, as Close would throw.
+        /// </summary>
+        private static void Release(ICommunicationObject client)
+        {
+            if (client.State == CommunicationState.Faulted) { client.Abort(); } else { client.Close(); }
+        }
+
+        /// <summary>
         /// The version check stays in force: a version the portal does not accept, or a portal
         /// that does not answer, closes the program after the message.
         /// </summary>
@@ -85,7 +94,7 @@ namespace VALREFEN
             }
             finally
             {
-                client.Close();
+                Release(client);
             }
             if (versionCode == VALREFENConstants.VALREFENVersionNotValid)
             {
@@ -116,7 +125,7 @@ namespace VALREFEN
             }
             finally
             {
-                client.Close();
+                Release(client);
             }
             if (loggedIn)
             {
@@ -151,8 +160,8 @@ namespace VALREFEN
             }
             finally
             {
-                bookingClient.Close();
-                flightsClient.Close();
+                Release(bookingClient);
+                Release(flightsClient);
             }
         }
 
@@ -177,7 +186,7 @@ namespace VALREFEN
             }
             finally
             {
-                client.Close();
+                Release(client);
             }
             if (sessionData == null)
             {
@@ -223,7 +232,7 @@ namespace VALREFEN
             }
             finally
             {
-                maintenance.Close();
+                Release(maintenance);
             }
         }
 
@@ -323,7 +332,7 @@ namespace VALREFEN
             }
             finally
             {
-                client.Close();
+                Release(client);
             }
         }
 

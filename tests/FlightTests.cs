@@ -1,5 +1,7 @@
+using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
+using FSUIPC;
 using Newtonsoft.Json.Linq;
 using VALREFEN.AircraftType;
 using Xunit;
@@ -76,6 +78,24 @@ namespace VALREFEN.Tests
             Assert.IsType<CFlight2EngineTurboProp>(flight);
             Assert.Equal("LIMC -> LIRF", cockpit.Text("lblRoute"));
             Assert.Contains("GetUserFlights ELT001 4243", standIns.Calls);
+        }
+
+        [Fact]
+        public void Load_LeavesTheSimulatorsEngineValuesAlone()
+        {
+            standIns.Fly("0x2000 double 50", "0x2400 double 2200");
+            standIns.Portal.Data.Pilots[0].Flights[0]["25 EngineType"] = new JValue("Piston");
+            using Cockpit cockpit = new();
+            CFlight2EnginePropeller piston = (CFlight2EnginePropeller)cockpit.Load(0);
+            CFlight2EngineTurboProp turboprop = (CFlight2EngineTurboProp)cockpit.Load(1);
+            if (!FSUIPCConnection.IsOpen)
+            {
+                FSUIPCConnection.Open();
+            }
+            FSUIPCConnection.Process(new List<string> { "PropEngines", "JetEngines" });
+
+            Assert.Equal(2200, piston.offsetsTwinPropeller.Prop1RPM);
+            Assert.Equal(50, turboprop.offsetsTwinTurboProp.PercentN1Engine1);
         }
 
         [Fact]

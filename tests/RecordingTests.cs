@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Security.Cryptography;
+using System.ServiceModel;
 using FSUIPC;
 using Newtonsoft.Json.Linq;
 using VALREFEN.AircraftType;
@@ -43,17 +44,18 @@ namespace VALREFEN.Tests
         }
 
         /// <summary>
-        /// Taxi, take off and climb out to InFlight, then one tick at the given position.
+        /// Taxi, take off and climb out to InFlight, then one tick at the given position; the
+        /// further lines hold while airborne.
         /// </summary>
-        private void ToInFlight(CFlight flight, double latitude, double longitude)
+        private void ToInFlight(CFlight flight, double latitude, double longitude, params string[] airborne)
         {
             standIns.Fly(Taxiing);
             flight.CheckFlightstatus();
-            standIns.Fly(Airborne);
+            standIns.Fly(Airborne.Concat(airborne).ToArray());
             flight.CheckFlightstatus();
             flight.CheckFlightstatus();
             Assert.Equal(FlightStatus.InFlight, flight.FlightPhase);
-            standIns.Fly(Airborne.Concat(StandIns.At(latitude, longitude)).ToArray());
+            standIns.Fly(Airborne.Concat(airborne).Concat(StandIns.At(latitude, longitude)).ToArray());
             flight.CheckFlightstatus();
         }
 
@@ -102,6 +104,51 @@ namespace VALREFEN.Tests
         }
 
         [Fact]
+        public void Takeoff_NorthboundWithEasterlyVariation_WrapsTheBearing()
+        {
+            using Cockpit cockpit = new();
+            CFlight flight = AtTheGate(cockpit);
+            ToInFlight(flight, 41.7990, 12.2450, "0x0580 uint 23860929", "0x02A0 short 546");
+
+            Assert.Equal(359, flight.TakeoffBearing);
+        }
+
+        [Fact]
+        public void ExcessiveG_CountsOnlyBeyondTheSessionsFractionalLimit()
+        {
+            standIns.Portal.Data.Pilots[0].Flights[0]["31 MaxGTreshold"] = new JValue(2.5);
+            using Cockpit cockpit = new();
+            CFlight flight = AtTheGate(cockpit);
+            ToInFlight(flight, 41.7990, 12.2450, "0x11BA short 1438");
+            Assert.Equal(0, flight.CountExcessiveGSeconds);
+            standIns.Fly(Airborne.Append("0x11BA short 1625").ToArray());
+            flight.CheckFlightstatus();
+
+            Assert.Equal(1, flight.CountExcessiveGSeconds);
+        }
+
+        [Fact]
+        public void Departure_GateListUnreachable_GoesOnRecording()
+        {
+            EndpointAddress address = VALREFENEndPoints.endpointELTAFENAirports;
+            VALREFENEndPoints.endpointELTAFENAirports = new EndpointAddress("http://127.0.0.1:9/ELTAFENAirportOptions.xml");
+            try
+            {
+                using Cockpit cockpit = new();
+                CFlight flight = AtTheGate(cockpit);
+                Cockpit.Pump(() => false, 0.5);
+                standIns.Fly(Taxiing);
+                flight.CheckFlightstatus();
+
+                Assert.Equal(FlightStatus.Taxiing, flight.FlightPhase);
+            }
+            finally
+            {
+                VALREFENEndPoints.endpointELTAFENAirports = address;
+            }
+        }
+
+        [Fact]
         public void Landing_WithinFourMinutesOfDeparture_IsInvalid()
         {
             using Cockpit cockpit = new();
@@ -137,8 +184,6 @@ namespace VALREFEN.Tests
         public void Telex_WelcomesTheCrewNotesTheDelayAndAssignsAnActiveArrivalGate()
         {
             standIns.Portal.Data.Pilots[0].Flights[0]["49 STD"] = new JValue(DateTime.UtcNow.AddMinutes(-30));
-            StandIns.SetStatic(typeof(Utils), "parkingMessageSent", false);
-            StandIns.SetStatic(typeof(Utils), "offBlockDelayMessageSent", false);
             using Cockpit cockpit = new();
             CFlight flight = AtTheGate(cockpit);
             Assert.NotNull(standIns.Call("Telex telex from NPVOPS to ELTAFENELT001: ELTAFEN OPS INFO: HI CREW! WELCOME TO YOUR FLIGHT FROM LIRF TO LIMC"));
@@ -156,7 +201,6 @@ namespace VALREFEN.Tests
         public void Telex_DestinationWithoutPortalGates_LeavesTheGateToATC()
         {
             standIns.Portal.Data.Pilots[0].Flights[0]["39 ICAODest"] = new JValue("LIML");
-            StandIns.SetStatic(typeof(Utils), "parkingMessageSent", false);
             using Cockpit cockpit = new();
             CFlight flight = AtTheGate(cockpit);
             Cockpit.Pump(() => false, 0.5);

@@ -60,8 +60,9 @@ namespace VALREFEN.Tests
             try
             {
                 Assert.True(Cockpit.Pump(() => Find(debug, "lblFSUIPCStatus").Text == "Connected", 5));
-                standIns.Fly("0x02C8 int 256");
+                standIns.Fly("0x02C8 int 256", "0x08F4 ushort 12000");
                 Assert.True(Cockpit.Pump(() => Find(debug, "lblMonitorVspeed").Text == "197 ft/min", 5));
+                Assert.Equal("73", Find(debug, "lblEngineTorque").Text);
                 standIns.Fly();
 
                 ((Button)Find(debug, "BtnEngTimer")).PerformClick();
@@ -111,7 +112,6 @@ namespace VALREFEN.Tests
         [Fact]
         public void Logs_WriteTheApplicationLogAndTheFlightCsv()
         {
-            StandIns.SetStatic(typeof(VALREFENLogger), "headerIsWritten", false);
             string day = DateTime.Now.Date.ToString("yyyyMMdd");
             VALREFENLogger.AppendToLogFile("INFO: log test");
             Assert.EndsWith(": INFO: log test", File.ReadAllLines(Settings.Default.LogDataPath + "/VALREFENApplicationLog" + day + ".log").Last());
@@ -119,7 +119,7 @@ namespace VALREFEN.Tests
             using Cockpit cockpit = new();
             VALREFENLogger.FlightDebug(cockpit.Load());
             string[] csv = File.ReadAllLines(Settings.Default.LogDataPath + "/VALREFENFlightLog04242_" + day + ".log");
-            Assert.Equal("Date,FlightPhase,AirspeedIAS,Stall,VerticalSpeed,Altitude,RadioAltitude,HeadingTrue,IsOnGround,OverSpeed", csv[0]);
+            Assert.Equal("Date;FlightPhase;AirspeedIAS;Stall;VerticalSpeed;Altitude;RadioAltitude;HeadingTrue;IsOnGround;OverSpeed", csv[0]);
             Assert.Equal(new[] { "Initialize", "0" }, csv[1].Split(';').Skip(1).Take(2));
             Assert.Equal(10, csv[1].Split(';').Length);
         }

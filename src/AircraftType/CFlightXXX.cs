@@ -214,15 +214,11 @@ namespace VALREFEN.AircraftType
             }
         }
 
-        /// <summary>
-        /// Converted to int, so a fractional threshold from the session is rounded, e.g. 2.5
-        /// becomes 2 (banker's rounding).
-        /// </summary>
         public double MaxGTreshold
         {
             get
             {
-                return Convert.ToInt32(SessionData[31]);
+                return Convert.ToDouble(SessionData[31]);
             }
         }
 
@@ -230,7 +226,7 @@ namespace VALREFEN.AircraftType
         {
             get
             {
-                return Convert.ToInt32(SessionData[32]);
+                return Convert.ToDouble(SessionData[32]);
             }
         }
 
@@ -363,8 +359,8 @@ namespace VALREFEN.AircraftType
             }
             finally
             {
-                // Close runs even after a failure; on a faulted channel Close itself may throw.
-                sendFlightReport.Close();
+                // Close runs even after a failure; a faulted channel is aborted, as Close would throw.
+                if (sendFlightReport.State == System.ServiceModel.CommunicationState.Faulted) { sendFlightReport.Abort(); } else { sendFlightReport.Close(); }
             }
         }
 

@@ -168,10 +168,8 @@ namespace VALREFEN.AircraftType
 
         public int GroundSpeed
         {
-            // The getter and setter use different factors, so a value written here does not read
-            // back exactly.
             get { return Convert.ToInt32(Math.Round(_groundSpeed.Value / 33715.0, 0)); }
-            set { _groundSpeed.Value = Convert.ToInt32(value * 33781.0); }
+            set { _groundSpeed.Value = Convert.ToInt32(value * 33715.0); }
         }
 
         public int Altitude
@@ -265,9 +263,8 @@ namespace VALREFEN.AircraftType
         {
             get
             {
-                // Subtracts magnetic variation from true heading; this can go below zero or above
-                // 360 and is not wrapped.
-                return Convert.ToInt32(Math.Round(HeadingTrue - MagVar));
+                // Subtracts magnetic variation from true heading, wrapped into 0-359.
+                return (Convert.ToInt32(Math.Round(HeadingTrue - MagVar)) + 360) % 360;
             }
         }
 

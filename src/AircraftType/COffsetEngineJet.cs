@@ -11,14 +11,8 @@ namespace VALREFEN.AircraftType
         private readonly Offset<double> _percentN1Engine1 = new Offset<double>("JetEngines", 0x2000);
         private readonly Offset<double> _percentN1Engine2 = new Offset<double>("JetEngines", 0x2100);
 
-        /// <summary>
-        /// Both N1 values are set to zero on construction, so the first write after building sends
-        /// zeros.
-        /// </summary>
         public COffsetEngineJet()
         {
-            _percentN1Engine1.Value = 0;
-            _percentN1Engine2.Value = 0;
         }
 
         #region Public Properties

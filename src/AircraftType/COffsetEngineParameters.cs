@@ -58,10 +58,6 @@ namespace VALREFEN.AircraftType
         /// Divided by 16384 with no further factor, so raw values below 8192 round to zero.
         /// </summary>
         public int EngineITT { get { return Convert.ToInt32(engineITT.Value / 16384.0); } }
-        /// <summary>
-        /// The division is rounded to a whole number before the multiply, so the result moves only
-        /// in steps of 100, and 12000 raw reads as 100.
-        /// </summary>
-        public int EngineTorque { get { return Convert.ToInt32(engineTorque.Value / 16384.0) * 100; } }
+        public int EngineTorque { get { return Convert.ToInt32(engineTorque.Value / 16384.0 * 100); } }
     }
 }

@@ -24,17 +24,8 @@ namespace VALREFEN.AircraftType
 
         #region Public Methods
 
-        /// <summary>
-        /// Each assignment stores a value into its offset, so building the object queues zero
-        /// writes for these fields.
-        /// </summary>
         public COffsetEnginePropeller()
         {
-            Prop1RPM = 0;
-            Prop2RPM = 0;
-            Prop1TorquePercent = 0;
-            Prop2TorquePercent = 0;
-            Prop1TorqueValue = 0;
         }
         #endregion
 

@@ -21,8 +21,6 @@ namespace VALREFEN.AircraftType
 
         public COffsetEngineTurboProp()
         {
-            _percentN1Engine1.Value = 0;
-            _percentN1Engine2.Value = 0;
         }
     }
 }

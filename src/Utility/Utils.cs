@@ -266,6 +266,8 @@ namespace VALREFEN.Utility
                     parameterListFirstSegment.Clear();
                     parameterListSecondSegment.Clear();
                     parameterListThirdSegment.Clear();
+                    parkingMessageSent = false;
+                    offBlockDelayMessageSent = false;
                     UpdateFlightStatus(flight.IDFlight, "3");
 
                     try
@@ -369,7 +371,7 @@ namespace VALREFEN.Utility
                     {
                         oldStatus = flight.FlightPhase;
                         departureTimestamp = DateTime.Now;
-                        if (airportsContainerTask.IsCompleted) { airportsContainer = airportsContainerTask.Result; }
+                        if (airportsContainerTask.Status == TaskStatus.RanToCompletion) { airportsContainer = airportsContainerTask.Result; }
 
                         flight.OffBlockFuel = offsets.ActualFuelOnBoardMass;
                         flight.FlightIsOnline = NetworkDetector.IsOnline;
@@ -964,7 +966,7 @@ namespace VALREFEN.Utility
             }
             finally
             {
-                clientUploadFile.Close();
+                if (clientUploadFile.State == CommunicationState.Faulted) { clientUploadFile.Abort(); } else { clientUploadFile.Close(); }
             }
         }
         public static bool CheckFlightIsValid(int idFlight, string callsign)
@@ -995,7 +997,7 @@ namespace VALREFEN.Utility
             }
             finally
             {
-                clientUploadFile.Close();
+                if (clientUploadFile.State == CommunicationState.Faulted) { clientUploadFile.Abort(); } else { clientUploadFile.Close(); }
             }
         }
 
@@ -1339,7 +1341,7 @@ namespace VALREFEN.Utility
                 writer.WriteStartElement("CheckFile");
                 writer.WriteStartElement("ELTAFENReportDataMD5Hash");
                 writer.WriteStartAttribute("FileReference");
-                writer.WriteValue(Properties.Settings.Default.LogDataPath + "/checkELTAFENFlight" + flightNumber + ".xml");
+                writer.WriteValue(Properties.Settings.Default.LogDataPath + "/ELTAFENFlight" + flightNumber + ".xml");
                 writer.WriteEndAttribute();
                 writer.WriteStartAttribute("FlightNumber");
                 writer.WriteValue(flightNumber);

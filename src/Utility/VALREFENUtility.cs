@@ -91,7 +91,7 @@ namespace VALREFEN.Utility
                         }
                         finally
                         {
-                            client.Close();
+                            if (client.State == CommunicationState.Faulted) { client.Abort(); } else { client.Close(); }
                         }
                     }
                     // The timestamp is set after the checks, so the two-minute wait counts from
@@ -173,9 +173,7 @@ namespace VALREFEN.Utility
             {
                 try
                 {
-                    // The name says modified, but this reads the last access time, and ReadAllText
-                    // on the next line can itself update that time.
-                    DateTime lastFileModified = File.GetLastAccessTimeUtc(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + "/SayIntentionsAI/flight.json");
+                    DateTime lastFileModified = File.GetLastWriteTimeUtc(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + "/SayIntentionsAI/flight.json");
                     JObject obj = JObject.Parse(File.ReadAllText(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + "/SayIntentionsAI/flight.json"));
 
                     // The file counts only if that time falls on today's UTC date.
@@ -214,6 +212,8 @@ namespace VALREFEN.Utility
 
         private string Callsign { get; set; }
 
+        private static readonly HttpClient client = new HttpClient();
+
         public void SendACARSTelex(string message)
         {
             var request = new FormUrlEncodedContent(new Dictionary<string, string>
@@ -225,7 +225,6 @@ namespace VALREFEN.Utility
                     {"packet", message},
                 }
             );
-            HttpClient client = new HttpClient();
             // The post is not awaited, so the result and any failure are never seen by the caller.
             client.PostAsync(VALREFENEndPoints.endpointHoppie.Uri, request);
         }
@@ -253,7 +252,7 @@ namespace VALREFEN.Utility
         /// </summary>
         public const string FlightNumberFormat = "00000.##";
 
-        public const float KgsToLbsConversion = 2.222f;
+        public const float KgsToLbsConversion = 2.20462f;
 
         public const double PDGAL_TO_KGM3 = 119.826427,
                             GAL2M3 = 0.003786;
@@ -306,7 +305,6 @@ namespace VALREFEN.Utility
         /// the same moment can collide on it.
         /// </summary>
         private static StreamWriter _writer = null;
-        private static bool headerIsWritten = false;
 
         public static void AppendToLogFile(string exception)
         {
@@ -352,13 +350,10 @@ namespace VALREFEN.Utility
 
             //Define the directory and file name to use.
             _writer = new StreamWriter(docFolder + "/VALREFENFlightLog" + ((CFlight)flight).IDFlight.ToString(VALREFENConstants.FlightNumberFormat) + "_" + DateTime.Now.Date.ToString("yyyyMMdd") + ".log", true);
-            // The header flag is shared by the whole process, not kept per file, so a second
-            // flight's file or a new day's file gets no header.
-            if (!headerIsWritten)
+            // A new file starts with the header.
+            if (_writer.BaseStream.Length == 0)
             {
-                // The header is comma separated, but the rows below use semicolons.
-                _writer.WriteLine("Date,FlightPhase,AirspeedIAS,Stall,VerticalSpeed,Altitude,RadioAltitude,HeadingTrue,IsOnGround,OverSpeed");
-                headerIsWritten = true;
+                _writer.WriteLine("Date;FlightPhase;AirspeedIAS;Stall;VerticalSpeed;Altitude;RadioAltitude;HeadingTrue;IsOnGround;OverSpeed");
             }
             // Only the twin jet and single propeller types write a row; for any other flight type,
             // only the header may be written.
@@ -438,7 +433,7 @@ namespace VALREFEN.Utility
                         }
                         finally
                         {
-                            client.Close();
+                            if (client.State == CommunicationState.Faulted) { client.Abort(); } else { client.Close(); }
                         }
                     }
                 }
