@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Runtime.CompilerServices;
-using System.ServiceModel;
 using System.Windows.Forms;
 using FSUIPC;
 using VALREFEN.AircraftReservation;
@@ -63,14 +62,6 @@ namespace VALREFEN
         }
 
         /// <summary>
-        /// Closes a service client; one whose channel a failed call faulted is aborted, as Close would throw.
-        /// </summary>
-        private static void Release(ICommunicationObject client)
-        {
-            if (client.State == CommunicationState.Faulted) { client.Abort(); } else { client.Close(); }
-        }
-
-        /// <summary>
         /// The version check stays in force: a version the portal does not accept, or a portal
         /// that does not answer, closes the program after the message.
         /// </summary>
@@ -94,7 +85,7 @@ namespace VALREFEN
             }
             finally
             {
-                Release(client);
+                Utils.Release(client);
             }
             if (versionCode == VALREFENConstants.VALREFENVersionNotValid)
             {
@@ -125,7 +116,7 @@ namespace VALREFEN
             }
             finally
             {
-                Release(client);
+                Utils.Release(client);
             }
             if (loggedIn)
             {
@@ -160,8 +151,8 @@ namespace VALREFEN
             }
             finally
             {
-                Release(bookingClient);
-                Release(flightsClient);
+                Utils.Release(bookingClient);
+                Utils.Release(flightsClient);
             }
         }
 
@@ -186,7 +177,7 @@ namespace VALREFEN
             }
             finally
             {
-                Release(client);
+                Utils.Release(client);
             }
             if (sessionData == null)
             {
@@ -232,7 +223,7 @@ namespace VALREFEN
             }
             finally
             {
-                Release(maintenance);
+                Utils.Release(maintenance);
             }
         }
 
@@ -332,7 +323,7 @@ namespace VALREFEN
             }
             finally
             {
-                Release(client);
+                Utils.Release(client);
             }
         }
 

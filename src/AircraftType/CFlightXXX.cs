@@ -360,7 +360,7 @@ namespace VALREFEN.AircraftType
             finally
             {
                 // Close runs even after a failure; a faulted channel is aborted, as Close would throw.
-                if (sendFlightReport.State == System.ServiceModel.CommunicationState.Faulted) { sendFlightReport.Abort(); } else { sendFlightReport.Close(); }
+                Utils.Release(sendFlightReport);
             }
         }
 

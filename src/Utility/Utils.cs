@@ -966,8 +966,15 @@ namespace VALREFEN.Utility
             }
             finally
             {
-                if (clientUploadFile.State == CommunicationState.Faulted) { clientUploadFile.Abort(); } else { clientUploadFile.Close(); }
+                Release(clientUploadFile);
             }
+        }
+        /// <summary>
+        /// Closes a service client; one whose channel a failed call faulted is aborted, as Close would throw.
+        /// </summary>
+        public static void Release(ICommunicationObject client)
+        {
+            if (client.State == CommunicationState.Faulted) { client.Abort(); } else { client.Close(); }
         }
         public static bool CheckFlightIsValid(int idFlight, string callsign)
         {
@@ -997,7 +1004,7 @@ namespace VALREFEN.Utility
             }
             finally
             {
-                if (clientUploadFile.State == CommunicationState.Faulted) { clientUploadFile.Abort(); } else { clientUploadFile.Close(); }
+                Release(clientUploadFile);
             }
         }
 

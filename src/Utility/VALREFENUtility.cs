@@ -91,7 +91,7 @@ namespace VALREFEN.Utility
                         }
                         finally
                         {
-                            if (client.State == CommunicationState.Faulted) { client.Abort(); } else { client.Close(); }
+                            Utils.Release(client);
                         }
                     }
                     // The timestamp is set after the checks, so the two-minute wait counts from
@@ -433,7 +433,7 @@ namespace VALREFEN.Utility
                         }
                         finally
                         {
-                            if (client.State == CommunicationState.Faulted) { client.Abort(); } else { client.Close(); }
+                            Utils.Release(client);
                         }
                     }
                 }
