@@ -119,7 +119,7 @@ namespace VALREFEN.AircraftType
             {
                 if (SessionData != null)
                 {
-                    return Convert.ToInt32(SessionData[3]);
+                    return Convert.ToInt32(SessionData[VALREFENConstants.IdFlight]);
                 }
 
                 return 0;
@@ -135,7 +135,7 @@ namespace VALREFEN.AircraftType
             {
                 if (SessionData != null)
                 {
-                    return SessionData[0].ToString();
+                    return SessionData[VALREFENConstants.Callsign].ToString();
                 }
 
                 return "";
@@ -154,7 +154,7 @@ namespace VALREFEN.AircraftType
         {
             get
             {
-                return (Convert.ToInt32(SessionData[24]));
+                return (Convert.ToInt32(SessionData[VALREFENConstants.EngineCount]));
             }
         }
 
@@ -162,7 +162,7 @@ namespace VALREFEN.AircraftType
         {
             get
             {
-                return (SessionData[25].ToString());
+                return (SessionData[VALREFENConstants.EngineType].ToString());
             }
         }
 
@@ -347,7 +347,7 @@ namespace VALREFEN.AircraftType
 
             try
             {
-                sendFlightReport.SetAircraftPosition(Convert.ToInt32(SessionData[3]), AircraftOffsets.PlayerLatitude,
+                sendFlightReport.SetAircraftPosition(Convert.ToInt32(SessionData[VALREFENConstants.IdFlight]), AircraftOffsets.PlayerLatitude,
                     AircraftOffsets.PlayerLongitude,
                     AircraftOffsets.HeadingTrue, AircraftOffsets.Altitude);
             }
@@ -458,7 +458,7 @@ namespace VALREFEN.AircraftType
         {
             FlightIsOnline = offsetsSingleJetHeli.IsOnline;
 
-            if (!SessionData[26].Equals(VALREFENConstants.FreeFlightVFR))
+            if (!SessionData[VALREFENConstants.FlightType].Equals(VALREFENConstants.FreeFlightVFR))
             {
                 FSUIPC.FSUIPCConnection.Process();
                 if (offsetsSingleJetHeli.PercentN1Engine1.CompareTo(10).Equals(-1))
@@ -516,7 +516,7 @@ namespace VALREFEN.AircraftType
         {
             FlightIsOnline = offsetsTwinTurboProp.IsOnline;
 
-            if (!SessionData[26].Equals(VALREFENConstants.FreeFlightVFR))
+            if (!SessionData[VALREFENConstants.FlightType].Equals(VALREFENConstants.FreeFlightVFR))
             {
                 if (offsetsTwinTurboProp.PercentN1Engine1.CompareTo(20).Equals(-1) ||
                     offsetsTwinTurboProp.PercentN1Engine2.CompareTo(20).Equals(-1))
@@ -589,7 +589,7 @@ namespace VALREFEN.AircraftType
         {
             FlightIsOnline = offsetsTwinPropeller.IsOnline;
 
-            if (!SessionData[26].Equals(VALREFENConstants.FreeFlightVFR))
+            if (!SessionData[VALREFENConstants.FlightType].Equals(VALREFENConstants.FreeFlightVFR))
             {
                 FSUIPC.FSUIPCConnection.Process();
                 if (offsetsTwinPropeller.Prop1TorquePercent.CompareTo(10).Equals(-1) &&
@@ -646,7 +646,7 @@ namespace VALREFEN.AircraftType
         {
             FlightIsOnline = offsetsSinglePropeller.IsOnline;
 
-            if (!SessionData[26].Equals(VALREFENConstants.FreeFlightVFR))
+            if (!SessionData[VALREFENConstants.FlightType].Equals(VALREFENConstants.FreeFlightVFR))
             {
                 FSUIPC.FSUIPCConnection.Process();
                 if (offsetsSinglePropeller.Prop1TorquePercent.CompareTo(10).Equals(-1))
@@ -696,7 +696,7 @@ namespace VALREFEN.AircraftType
         {
             FlightIsOnline = offsetsSingleJet.IsOnline;
 
-            if (!SessionData[26].Equals(VALREFENConstants.FreeFlightVFR))
+            if (!SessionData[VALREFENConstants.FlightType].Equals(VALREFENConstants.FreeFlightVFR))
             {
                 FSUIPC.FSUIPCConnection.Process();
                 if (offsetsSingleJet.PercentN1Engine1.CompareTo(10).Equals(-1))
@@ -751,7 +751,7 @@ namespace VALREFEN.AircraftType
             offsetsTwinJet.PercentN1Engine2 = 30;
 
             AircraftOffsets.IsOnGround = 1;
-            AircraftOffsets.ActualFuelOnBoardMass = Convert.ToInt32(SessionData[7]) + 2000;
+            AircraftOffsets.ActualFuelOnBoardMass = Convert.ToInt32(SessionData[VALREFENConstants.TotalFuel]) + 2000;
         }
 
         public override void SetAircraftTaxi()
@@ -796,7 +796,7 @@ namespace VALREFEN.AircraftType
             AircraftOffsets.RadioAltitude -= 100;
             // Fuel drops by session slot 17 times slot 27, e.g. 120 times 3 gives 360.
             AircraftOffsets.ActualFuelOnBoardMass -=
-                Convert.ToInt32(Convert.ToDouble(SessionData[17]) * Convert.ToDouble(SessionData[27]));
+                Convert.ToInt32(Convert.ToDouble(SessionData[17]) * Convert.ToDouble(SessionData[VALREFENConstants.ETE]));
         }
 
         public override void SetAircraftRollout()
@@ -857,7 +857,7 @@ namespace VALREFEN.AircraftType
             FSUIPC.FSUIPCConnection.Process();
             FlightIsOnline = offsetsTwinJet.IsOnline;
 
-            if (!SessionData[26].Equals(VALREFENConstants.FreeFlightVFR))
+            if (!SessionData[VALREFENConstants.FlightType].Equals(VALREFENConstants.FreeFlightVFR))
             {
                 if ((offsetsTwinJet.PercentN1Engine1.CompareTo(20).Equals(-1))
                     || (offsetsTwinJet.PercentN1Engine2.CompareTo(20).Equals(-1)))

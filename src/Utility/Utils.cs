@@ -340,7 +340,7 @@ namespace VALREFEN.Utility
                     }
 
                     PlayerLocationInfo playerDepartureLocationInfoForDiversion = airportsDatabase.Airports.GetPlayerLocation((AirportComponents)15);
-                    if (playerDepartureLocationInfoForDiversion.Airport == null || playerDepartureLocationInfoForDiversion.Airport.ICAO.CompareTo(flight.SessionData[38].ToString()).Equals(0) == false)
+                    if (playerDepartureLocationInfoForDiversion.Airport == null || playerDepartureLocationInfoForDiversion.Airport.ICAO.CompareTo(flight.SessionData[VALREFENConstants.ICAODep].ToString()).Equals(0) == false)
                     {
                         FlightNotAtDeparture(EventArgs.Empty);
                         flight.FlightPhase = FlightStatus.Error;
@@ -353,10 +353,10 @@ namespace VALREFEN.Utility
                     flight.FlightPhase = FlightStatus.Departure;
 
                     ELTAFENOpsACARS eltafenOpsAcars = new(flight.Callsign);
-                    eltafenOpsAcars.SendACARSTelex("ELTAFEN OPS INFO: HI CREW! WELCOME TO YOUR FLIGHT FROM " + flight.SessionData[38] + " TO " + flight.SessionData[39] + " ELTAFEN WISH YOU GOOD FLIGHT!");
+                    eltafenOpsAcars.SendACARSTelex("ELTAFEN OPS INFO: HI CREW! WELCOME TO YOUR FLIGHT FROM " + flight.SessionData[VALREFENConstants.ICAODep] + " TO " + flight.SessionData[VALREFENConstants.ICAODest] + " ELTAFEN WISH YOU GOOD FLIGHT!");
 
-                    VALREFENLogger.AppendToLogFile("INFO: Aircraft is of Class Type: " + flight + " and airframe is: " + flight.SessionData[9] + " " +
-                        flight.SessionData[8] + " " + flight.SessionData[44]);
+                    VALREFENLogger.AppendToLogFile("INFO: Aircraft is of Class Type: " + flight + " and airframe is: " + flight.SessionData[VALREFENConstants.AircraftELTAFENName] + " " +
+                        flight.SessionData[VALREFENConstants.AircraftType] + " " + flight.SessionData[VALREFENConstants.AircraftRegistration]);
                     VALREFENLogger.AppendToLogFile("INFO: Transition to phase " + flight.FlightPhase + " from phase " + oldStatus + " occurred at " + offsets.Altitude + "ft");
 
                     flight.IsInitialized = true;
@@ -506,8 +506,8 @@ namespace VALREFEN.Utility
                     }
                 case FlightStatus.InFlight:
                     oldStatus = flight.FlightPhase;
-                    destinationICAO = flight.SessionData[39].ToString();
-                    FsAirport arrivalAirport = FSUIPCConnection.AirportsDatabase.Airports[flight.SessionData[39].ToString()];
+                    destinationICAO = flight.SessionData[VALREFENConstants.ICAODest].ToString();
+                    FsAirport arrivalAirport = FSUIPCConnection.AirportsDatabase.Airports[flight.SessionData[VALREFENConstants.ICAODest].ToString()];
                     arrivalAirport.LoadComponents((AirportComponents)31);
                     PlayerLocationInfo playerLocationInfo = airportsDatabase.Airports.GetPlayerLocation((AirportComponents)31);
                     FsLatLonPoint arrivalInfo = arrivalAirport.Location;
@@ -516,7 +516,7 @@ namespace VALREFEN.Utility
 
                     if (offBlockDelayMessageSent == false)
                     {
-                        TimeSpan delay = (flight.OffBlockTime - Convert.ToDateTime(flight.SessionData[49]));
+                        TimeSpan delay = (flight.OffBlockTime - Convert.ToDateTime(flight.SessionData[VALREFENConstants.STD]));
                         if (delay.CompareTo(TimeSpan.FromMinutes(15)).Equals(1))
                         {
                             ELTAFENOpsACARS eltafenOpsAcarsboardDelay = new(flight.Callsign);
@@ -571,8 +571,8 @@ namespace VALREFEN.Utility
 
                 case FlightStatus.FinalApproach:
                     oldStatus = flight.FlightPhase;
-                    destinationICAO = flight.SessionData[39].ToString();
-                    FsAirport arrivalAirportFinal = FSUIPCConnection.AirportsDatabase.Airports[flight.SessionData[39].ToString()];
+                    destinationICAO = flight.SessionData[VALREFENConstants.ICAODest].ToString();
+                    FsAirport arrivalAirportFinal = FSUIPCConnection.AirportsDatabase.Airports[flight.SessionData[VALREFENConstants.ICAODest].ToString()];
                     arrivalAirportFinal.LoadComponents((AirportComponents)31);
                     PlayerLocationInfo playerLocationInfoFinal = airportsDatabase.Airports.GetPlayerLocation((AirportComponents)31);
                     FsLatLonPoint arrivalInfoFinal = arrivalAirportFinal.Location;
@@ -688,7 +688,7 @@ namespace VALREFEN.Utility
 
                             PlayerLocationInfo playerLandingLocationInfo = airportsDatabase.Airports.GetPlayerLocation((AirportComponents)15);
                             if (playerLandingLocationInfo.Airport != null) { flight.ArrivalAirportICAO = playerLandingLocationInfo.Airport.ICAO; }
-                            if (flight.ArrivalAirportICAO != flight.SessionData[39].ToString()) { flight.DiversionAirportICAO = playerLandingLocationInfo.Airport?.ICAO; }
+                            if (flight.ArrivalAirportICAO != flight.SessionData[VALREFENConstants.ICAODest].ToString()) { flight.DiversionAirportICAO = playerLandingLocationInfo.Airport?.ICAO; }
                             flight.LandingCeiling = offsets.Ceiling;
                             flight.TouchDownGForce = offsets.TouchDownGForce;
                             flight.LandingBearing = offsets.Bearing;
@@ -1038,46 +1038,46 @@ namespace VALREFEN.Utility
                 writer.WriteValue((((CFlight)flight).EngineCount));
                 writer.WriteEndElement();
                 writer.WriteStartElement("Callsign");
-                writer.WriteValue(((CFlight)flight).SessionData[0]);
+                writer.WriteValue(((CFlight)flight).SessionData[VALREFENConstants.Callsign]);
                 writer.WriteEndElement();
                 writer.WriteStartElement("IdFlight");
-                writer.WriteValue(((CFlight)flight).SessionData[3]);
+                writer.WriteValue(((CFlight)flight).SessionData[VALREFENConstants.IdFlight]);
                 writer.WriteEndElement();
                 writer.WriteStartElement("AircraftSimName");
                 writer.WriteValue(((CFlight)flight).AircraftSimName);
                 writer.WriteEndElement();
                 writer.WriteStartElement("DispatchDate");
-                writer.WriteValue(((CFlight)flight).SessionData[6]);
+                writer.WriteValue(((CFlight)flight).SessionData[VALREFENConstants.DispatchDate]);
                 writer.WriteEndElement();
                 writer.WriteStartElement("TotalFuelPlanned");
-                writer.WriteValue(((CFlight)flight).SessionData[7]);
+                writer.WriteValue(((CFlight)flight).SessionData[VALREFENConstants.TotalFuel]);
                 writer.WriteEndElement();
                 writer.WriteStartElement("IdTrack");
-                writer.WriteValue(((CFlight)flight).SessionData[14]);
+                writer.WriteValue(((CFlight)flight).SessionData[VALREFENConstants.IdTrack]);
                 writer.WriteEndElement();
                 writer.WriteStartElement("IdAereo");
-                writer.WriteValue(((CFlight)flight).SessionData[15]);
+                writer.WriteValue(((CFlight)flight).SessionData[VALREFENConstants.IdAereo]);
                 writer.WriteEndElement();
                 writer.WriteStartElement("IdCompany");
-                writer.WriteValue(((CFlight)flight).SessionData[20]);
+                writer.WriteValue(((CFlight)flight).SessionData[VALREFENConstants.IdCompany]);
                 writer.WriteEndElement();
                 writer.WriteStartElement("NetworkType");
-                writer.WriteValue(((CFlight)flight).SessionData[22]);
+                writer.WriteValue(((CFlight)flight).SessionData[VALREFENConstants.NetworkType]);
                 writer.WriteEndElement();
                 writer.WriteStartElement("FlightType");
-                writer.WriteValue(((CFlight)flight).SessionData[26]);
+                writer.WriteValue(((CFlight)flight).SessionData[VALREFENConstants.FlightType]);
                 writer.WriteEndElement();
                 writer.WriteStartElement("ETE");
-                writer.WriteValue(((CFlight)flight).SessionData[27]);
+                writer.WriteValue(((CFlight)flight).SessionData[VALREFENConstants.ETE]);
                 writer.WriteEndElement();
                 writer.WriteStartElement("CostIndex");
-                writer.WriteValue(((CFlight)flight).SessionData[34]);
+                writer.WriteValue(((CFlight)flight).SessionData[VALREFENConstants.CostIndex]);
                 writer.WriteEndElement();
                 writer.WriteStartElement("TORA");
-                writer.WriteValue(((CFlight)flight).SessionData[33]);
+                writer.WriteValue(((CFlight)flight).SessionData[VALREFENConstants.TORA]);
                 writer.WriteEndElement();
                 writer.WriteStartElement("TripFuel");
-                writer.WriteValue(((CFlight)flight).SessionData[35]);
+                writer.WriteValue(((CFlight)flight).SessionData[VALREFENConstants.TripFuel]);
                 writer.WriteEndElement();
 
                 writer.WriteStartElement("OffBlockTime");
