@@ -461,7 +461,7 @@ namespace VALREFEN.AircraftType
             if (!SessionData[VALREFENConstants.FlightType].Equals(VALREFENConstants.FreeFlightVFR))
             {
                 FSUIPC.FSUIPCConnection.Process();
-                if (offsetsSingleJetHeli.PercentN1Engine1.CompareTo(10).Equals(-1))
+                if (offsetsSingleJetHeli.PercentN1Engine1.CompareTo(VALREFENConstants.MinN1Treshold).Equals(-1))
                 {
                     return true;
                 }
@@ -699,7 +699,7 @@ namespace VALREFEN.AircraftType
             if (!SessionData[VALREFENConstants.FlightType].Equals(VALREFENConstants.FreeFlightVFR))
             {
                 FSUIPC.FSUIPCConnection.Process();
-                if (offsetsSingleJet.PercentN1Engine1.CompareTo(10).Equals(-1))
+                if (offsetsSingleJet.PercentN1Engine1.CompareTo(VALREFENConstants.MinN1Treshold).Equals(-1))
                 {
                     return true;
                 }

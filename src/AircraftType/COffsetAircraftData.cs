@@ -387,7 +387,7 @@ namespace VALREFEN.AircraftType
         {
             // The raw value is pounds per gallon times 256, scaled to kilograms per cubic metre;
             // 1536 raw gives about 719.
-            get { return Convert.ToDouble(fuelDensityLbsGal.Value / 256.0 * 119.826427); }
+            get { return Convert.ToDouble(fuelDensityLbsGal.Value / 256.0 * VALREFENConstants.PDGAL_TO_KGM3); }
         }
 
         public double BankAngle

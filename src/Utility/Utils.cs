@@ -268,7 +268,7 @@ namespace VALREFEN.Utility
                     parameterListThirdSegment.Clear();
                     parkingMessageSent = false;
                     offBlockDelayMessageSent = false;
-                    UpdateFlightStatus(flight.IDFlight, "3");
+                    UpdateFlightStatus(flight.IDFlight, VALREFENConstants.Imbarco);
 
                     try
                     {
@@ -282,16 +282,16 @@ namespace VALREFEN.Utility
                     switch (flight)
                     {
                         case CFlight1EngineJet:
-                            if (((CFlight1EngineJet)flight).offsetsSingleJet.PercentN1Engine1.CompareTo(10).Equals(-1) ||
-                                ((CFlight1EngineJet)flight).offsetsSingleJet.PercentN1Engine2.CompareTo(10).Equals(-1) &&
+                            if (((CFlight1EngineJet)flight).offsetsSingleJet.PercentN1Engine1.CompareTo(VALREFENConstants.MinN1Treshold).Equals(-1) ||
+                                ((CFlight1EngineJet)flight).offsetsSingleJet.PercentN1Engine2.CompareTo(VALREFENConstants.MinN1Treshold).Equals(-1) &&
                                 offsets.IsOnGround.Equals(1))
                             {
                                 ((CFlight1EngineJet)flight).PercentN1Engine1Max = 0;
                             }
                             break;
                         case CFlight2EngineJet:
-                            if (((CFlight2EngineJet)flight).offsetsTwinJet.PercentN1Engine1.CompareTo(10).Equals(-1) ||
-                                ((CFlight2EngineJet)flight).offsetsTwinJet.PercentN1Engine2.CompareTo(10).Equals(-1) &&
+                            if (((CFlight2EngineJet)flight).offsetsTwinJet.PercentN1Engine1.CompareTo(VALREFENConstants.MinN1Treshold).Equals(-1) ||
+                                ((CFlight2EngineJet)flight).offsetsTwinJet.PercentN1Engine2.CompareTo(VALREFENConstants.MinN1Treshold).Equals(-1) &&
                                 offsets.IsOnGround.Equals(1))
                             {
                                 ((CFlight2EngineJet)flight).PercentN1Engine1Max = 0;
@@ -299,28 +299,28 @@ namespace VALREFEN.Utility
                             }
                             break;
                         case CFlight1EnginePropeller:
-                            if (((CFlight1EnginePropeller)flight).offsetsSinglePropeller.Prop1RPM.CompareTo(100).Equals(-1) &&
+                            if (((CFlight1EnginePropeller)flight).offsetsSinglePropeller.Prop1RPM.CompareTo(VALREFENConstants.MinPropRPMTreshold).Equals(-1) &&
                                 offsets.IsOnGround.Equals(1))
                             {
                                 ((CFlight1EnginePropeller)flight).Propeller1MaxRPM = 0;
                             }
                             break;
                         case CFlight2EnginePropeller:
-                            if (((CFlight2EnginePropeller)flight).offsetsTwinPropeller.Prop1RPM.CompareTo(100).Equals(-1) &&
+                            if (((CFlight2EnginePropeller)flight).offsetsTwinPropeller.Prop1RPM.CompareTo(VALREFENConstants.MinPropRPMTreshold).Equals(-1) &&
                                 offsets.IsOnGround.Equals(1))
                             {
                                 ((CFlight2EnginePropeller)flight).Propeller1MaxRPM = 0;
                             }
                             break;
                         case CFlight1EngineJetHeli:
-                            if (((CFlight1EngineJetHeli)flight).offsetsSingleJetHeli.PercentN1Engine1.CompareTo(10).Equals(-1) &&
+                            if (((CFlight1EngineJetHeli)flight).offsetsSingleJetHeli.PercentN1Engine1.CompareTo(VALREFENConstants.MinN1Treshold).Equals(-1) &&
                                 offsets.IsOnGround.Equals(1))
                             {
                                 ((CFlight1EngineJetHeli)flight).PercentN1Engine1Max = 0;
                             }
                             break;
                         case CFlight2EngineTurboProp:
-                            if (((CFlight2EngineTurboProp)flight).offsetsTwinTurboProp.PercentN1Engine1.CompareTo(10).Equals(-1))
+                            if (((CFlight2EngineTurboProp)flight).offsetsTwinTurboProp.PercentN1Engine1.CompareTo(VALREFENConstants.MinN1Treshold).Equals(-1))
                             {
                                 if (offsets.IsOnGround.Equals(1))
                                 {
@@ -379,45 +379,45 @@ namespace VALREFEN.Utility
                         switch (flight)
                         {
                             case CFlight1EngineJet:
-                                if (((CFlight1EngineJet)flight).offsetsSingleJet.PercentN1Engine1.CompareTo(10).Equals(1))
+                                if (((CFlight1EngineJet)flight).offsetsSingleJet.PercentN1Engine1.CompareTo(VALREFENConstants.MinN1Treshold).Equals(1))
                                 {
                                     flight.OffBlockFuel = offsets.ActualFuelOnBoardMass;
                                 }
                                 break;
                             case CFlight2EngineJet:
-                                if (((CFlight2EngineJet)flight).offsetsTwinJet.PercentN1Engine1.CompareTo(10).Equals(1) ||
-                                    ((CFlight2EngineJet)flight).offsetsTwinJet.PercentN1Engine2.CompareTo(10).Equals(1))
+                                if (((CFlight2EngineJet)flight).offsetsTwinJet.PercentN1Engine1.CompareTo(VALREFENConstants.MinN1Treshold).Equals(1) ||
+                                    ((CFlight2EngineJet)flight).offsetsTwinJet.PercentN1Engine2.CompareTo(VALREFENConstants.MinN1Treshold).Equals(1))
                                 {
                                     flight.OffBlockFuel = offsets.ActualFuelOnBoardMass;
                                 }
                                 break;
                             case CFlight1EnginePropeller:
-                                if (((CFlight1EnginePropeller)flight).offsetsSinglePropeller.Prop1RPM.CompareTo(100).Equals(1))
+                                if (((CFlight1EnginePropeller)flight).offsetsSinglePropeller.Prop1RPM.CompareTo(VALREFENConstants.MinPropRPMTreshold).Equals(1))
                                 {
                                     flight.OffBlockFuel = offsets.ActualFuelOnBoardMass;
                                 }
                                 break;
                             case CFlight2EnginePropeller:
-                                if (((CFlight2EnginePropeller)flight).offsetsTwinPropeller.Prop1RPM.CompareTo(100).Equals(1) ||
-                                    ((CFlight2EnginePropeller)flight).offsetsTwinPropeller.Prop2RPM.CompareTo(100).Equals(1))
+                                if (((CFlight2EnginePropeller)flight).offsetsTwinPropeller.Prop1RPM.CompareTo(VALREFENConstants.MinPropRPMTreshold).Equals(1) ||
+                                    ((CFlight2EnginePropeller)flight).offsetsTwinPropeller.Prop2RPM.CompareTo(VALREFENConstants.MinPropRPMTreshold).Equals(1))
                                 {
                                     flight.OffBlockFuel = offsets.ActualFuelOnBoardMass;
                                 }
                                 break;
                             case CFlight1EngineJetHeli:
-                                if (((CFlight1EngineJetHeli)flight).offsetsSingleJetHeli.PercentN1Engine1.CompareTo(10).Equals(1))
+                                if (((CFlight1EngineJetHeli)flight).offsetsSingleJetHeli.PercentN1Engine1.CompareTo(VALREFENConstants.MinN1Treshold).Equals(1))
                                 {
                                     flight.OffBlockFuel = offsets.ActualFuelOnBoardMass;
                                 }
                                 break;
                             case CFlight2EngineTurboProp:
-                                if (((CFlight2EngineTurboProp)flight).offsetsTwinTurboProp.PercentN1Engine1.CompareTo(10).Equals(1))
+                                if (((CFlight2EngineTurboProp)flight).offsetsTwinTurboProp.PercentN1Engine1.CompareTo(VALREFENConstants.MinN1Treshold).Equals(1))
                                 {
                                     flight.OffBlockFuel = offsets.ActualFuelOnBoardMass;
                                 }
                                 break;
                         }
-                        if ((offsets.GroundSpeed.CompareTo(5).Equals(1) || offsets.RadioAltitude.CompareTo(50).Equals(1)) &&
+                        if ((offsets.GroundSpeed.CompareTo(VALREFENConstants.TaxiSpeed).Equals(1) || offsets.RadioAltitude.CompareTo(50).Equals(1)) &&
                              offsets.IsOnGround.Equals(1))
                         {
                             flight.ZeroFuelWeight = offsets.ZeroFuelWeight;
@@ -454,7 +454,7 @@ namespace VALREFEN.Utility
                         oldStatus = flight.FlightPhase;
                         if (offsets.IsOnGround.Equals(0))
                         {
-                            UpdateFlightStatus(flight.IDFlight, "4");
+                            UpdateFlightStatus(flight.IDFlight, VALREFENConstants.InFlight);
                             switch (flight)
                             {
                                 case CFlight1EngineJet:
@@ -488,7 +488,7 @@ namespace VALREFEN.Utility
                             int flightPhaseThresholdToClimb = 300;
                             if (flight.EngineType.CompareTo("RotorJet").Equals(0))
                             {
-                                flightPhaseThresholdToClimb = 50;
+                                flightPhaseThresholdToClimb = VALREFENConstants.RotorWingHeight;
                             }
                             else
                             {
@@ -623,8 +623,8 @@ namespace VALREFEN.Utility
                         if (offsets.IsOnGround.Equals(0))
                         {
                             FSUIPCConnection.Process();
-                            if (offsets.Altitude.CompareTo(flight.AirportAltitude + 3000).Equals(-1) &&
-                                offsets.Altitude.CompareTo(flight.AirportAltitude + 1000).Equals(1))
+                            if (offsets.Altitude.CompareTo(flight.AirportAltitude + VALREFENConstants.StabilityThresholdPlatformAltitude).Equals(-1) &&
+                                offsets.Altitude.CompareTo(flight.AirportAltitude + VALREFENConstants.StabilityThresholdAltitude).Equals(1))
                             {
                                 ApproachValues segmentOne = new()
                                 {
@@ -636,7 +636,7 @@ namespace VALREFEN.Utility
 
                                 parameterListFirstSegment.Add(segmentOne);
                             }
-                            else if (offsets.RadioAltitude.CompareTo(1000).Equals(-1) && offsets.RadioAltitude.CompareTo(400).Equals(1))
+                            else if (offsets.RadioAltitude.CompareTo(VALREFENConstants.StabilityThresholdAltitude).Equals(-1) && offsets.RadioAltitude.CompareTo(VALREFENConstants.StabilityThresholdAltitudeVisual).Equals(1))
                             {
                                 ApproachValues segmentTwo = new()
                                 {
@@ -647,7 +647,7 @@ namespace VALREFEN.Utility
                                 };
                                 parameterListSecondSegment.Add(segmentTwo);
                             }
-                            else if (offsets.RadioAltitude.CompareTo(400).Equals(-1) && offsets.RadioAltitude.CompareTo(50).Equals(1))
+                            else if (offsets.RadioAltitude.CompareTo(VALREFENConstants.StabilityThresholdAltitudeVisual).Equals(-1) && offsets.RadioAltitude.CompareTo(VALREFENConstants.LandingScreenHeight).Equals(1))
                             {
                                 ApproachValues segmentThree = new()
                                 {
@@ -713,7 +713,7 @@ namespace VALREFEN.Utility
                             flight.ApproachVSpeed3rdAverage = Convert.ToInt32(listThree[1]);
                             flight.ApproachVSpeed3rdVariance = Convert.ToInt32(listThree[2]);
 
-                            UpdateFlightStatus(flight.IDFlight, "5");
+                            UpdateFlightStatus(flight.IDFlight, VALREFENConstants.Atterrato);
                         }
                         break;
                     }
@@ -771,15 +771,15 @@ namespace VALREFEN.Utility
                     switch (flight)
                     {
                         case CFlight1EngineJet:
-                            if (((CFlight1EngineJet)flight).offsetsSingleJet.PercentN1Engine1.CompareTo(10).Equals(-1))
+                            if (((CFlight1EngineJet)flight).offsetsSingleJet.PercentN1Engine1.CompareTo(VALREFENConstants.MinN1Treshold).Equals(-1))
                             {
                                 flight.FlightPhase = FlightStatus.OnBlock;
                                 VALREFENLogger.AppendToLogFile("INFO: Transition to phase " + flight.FlightPhase + " from phase " + oldStatus + " occurred at " + offsets.Altitude + "ft");
                             }
                             break;
                         case CFlight2EngineJet:
-                            if (((CFlight2EngineJet)flight).offsetsTwinJet.PercentN1Engine1.CompareTo(10).Equals(-1) &&
-                                ((CFlight2EngineJet)flight).offsetsTwinJet.PercentN1Engine2.CompareTo(10).Equals(-1))
+                            if (((CFlight2EngineJet)flight).offsetsTwinJet.PercentN1Engine1.CompareTo(VALREFENConstants.MinN1Treshold).Equals(-1) &&
+                                ((CFlight2EngineJet)flight).offsetsTwinJet.PercentN1Engine2.CompareTo(VALREFENConstants.MinN1Treshold).Equals(-1))
                             {
                                 flight.FlightPhase = FlightStatus.OnBlock;
                                 VALREFENLogger.AppendToLogFile("INFO: Transition to phase " + flight.FlightPhase + " from phase " + oldStatus + " occurred at " + offsets.Altitude + "ft");
@@ -800,14 +800,14 @@ namespace VALREFEN.Utility
                             }
                             break;
                         case CFlight1EngineJetHeli:
-                            if (((CFlight1EngineJetHeli)flight).offsetsSingleJetHeli.PercentN1Engine1.CompareTo(10).Equals(-1))
+                            if (((CFlight1EngineJetHeli)flight).offsetsSingleJetHeli.PercentN1Engine1.CompareTo(VALREFENConstants.MinN1Treshold).Equals(-1))
                             {
                                 flight.FlightPhase = FlightStatus.OnBlock;
                                 VALREFENLogger.AppendToLogFile("INFO: Transition to phase " + flight.FlightPhase + " from phase " + oldStatus + " occurred at " + offsets.Altitude + "ft");
                             }
                             break;
                         case CFlight2EngineTurboProp:
-                            if (((CFlight2EngineTurboProp)flight).offsetsTwinTurboProp.PercentN1Engine1.CompareTo(10).Equals(-1))
+                            if (((CFlight2EngineTurboProp)flight).offsetsTwinTurboProp.PercentN1Engine1.CompareTo(VALREFENConstants.MinN1Treshold).Equals(-1))
                             {
                                 flight.FlightPhase = FlightStatus.OnBlock;
                                 VALREFENLogger.AppendToLogFile("INFO: Transition to phase " + flight.FlightPhase + " from phase " + oldStatus + " occurred at " + offsets.Altitude + "ft");
@@ -829,7 +829,7 @@ namespace VALREFEN.Utility
 
                     if (flight.FlightIsOnline)
                     {
-                        flight.FlightIsOnline = (flight.NumOfDisconnect <= 5);
+                        flight.FlightIsOnline = (flight.NumOfDisconnect <= VALREFENConstants.OnlineDisconnectNumber);
                     }
 
                     break;
@@ -1010,7 +1010,7 @@ namespace VALREFEN.Utility
 
         public static void WriteXmlReport(int fNumber, object flight)
         {
-            string flightNumber = fNumber.ToString("00000.##");
+            string flightNumber = fNumber.ToString(VALREFENConstants.FlightNumberFormat);
             XmlWriterSettings settings =
                                 new()
                                 {
@@ -1384,7 +1384,7 @@ namespace VALREFEN.Utility
                     altitudeList.Add(app.Altitude);
                 }
 
-                verticalSpeedList.RemoveAll((double x) => x.CompareTo(450).Equals(-1) && x.CompareTo(-550).Equals(1));
+                verticalSpeedList.RemoveAll((double x) => x.CompareTo(VALREFENConstants.StabilityThresholdVertSpeedUpper).Equals(-1) && x.CompareTo(VALREFENConstants.StabilityThresholdVertSpeedLower).Equals(1));
 
                 double verticalSegment = (parameterList.First().Altitude - parameterList.Last().Altitude) / (double)6000;
                 double avgGroundSpeed = groundSpeedList.Average();
