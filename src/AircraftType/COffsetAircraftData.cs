@@ -190,17 +190,17 @@ namespace VALREFEN.AircraftType
         {
             // Integer division, so only a full 16383 or more counts as 1; a half-extended gear
             // reads as 0.
-            get { return Convert.ToInt32(centreGear.Value / 16383); }
+            get { return centreGear.Value / 16383; }
         }
 
         public int LeftGearStatus
         {
-            get { return Convert.ToInt32(leftGear.Value / 16383); }
+            get { return leftGear.Value / 16383; }
         }
 
         public int RightGearStatus
         {
-            get { return Convert.ToInt32(rightGear.Value / 16383); }
+            get { return rightGear.Value / 16383; }
         }
 
         public bool GearIsRetractable
@@ -220,8 +220,7 @@ namespace VALREFEN.AircraftType
             {
                 // The bit index comes from the LightType enum, so the enum order must match the
                 // bit layout of the lights word.
-                bool landing = lights.Value[(int)LightType.Landing];
-                return landing;
+                return lights.Value[(int)LightType.Landing];
             }
         }
 
@@ -314,7 +313,7 @@ namespace VALREFEN.AircraftType
 
         public int Ceiling
         {
-            get { return Convert.ToInt32(ceiling.Value); }
+            get { return ceiling.Value; }
         }
 
         public int Visibility
@@ -343,7 +342,7 @@ namespace VALREFEN.AircraftType
         {
             get
             {
-                return Convert.ToInt32(windSpeed.Value);
+                return windSpeed.Value;
             }
         }
 
@@ -387,12 +386,12 @@ namespace VALREFEN.AircraftType
         {
             // The raw value is pounds per gallon times 256, scaled to kilograms per cubic metre;
             // 1536 raw gives about 719.
-            get { return Convert.ToDouble(fuelDensityLbsGal.Value / 256.0 * VALREFENConstants.PDGAL_TO_KGM3); }
+            get { return fuelDensityLbsGal.Value / 256.0 * VALREFENConstants.PDGAL_TO_KGM3; }
         }
 
         public double BankAngle
         {
-            get { return Convert.ToDouble(bankAngle.Value * 360.0 / 4294967296.0); }
+            get { return bankAngle.Value * 360.0 / 4294967296.0; }
         }
 
         public string AircraftSimName
@@ -402,17 +401,17 @@ namespace VALREFEN.AircraftType
 
         public double PitchAngle
         {
-            get { return Convert.ToDouble(pitchAngle.Value * 360.0 / 4294967296.0); }
+            get { return pitchAngle.Value * 360.0 / 4294967296.0; }
         }
 
         public double Autopilot
         {
-            get { return Convert.ToInt32(autopilot.Value); }
+            get { return autopilot.Value; }
         }
 
         public double AutoThrottle
         {
-            get { return Convert.ToInt32(autoThrottle.Value); }
+            get { return autoThrottle.Value; }
         }
 
         /// <summary>

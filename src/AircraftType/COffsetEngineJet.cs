@@ -11,10 +11,6 @@ namespace VALREFEN.AircraftType
         private readonly Offset<double> _percentN1Engine1 = new Offset<double>("JetEngines", 0x2000);
         private readonly Offset<double> _percentN1Engine2 = new Offset<double>("JetEngines", 0x2100);
 
-        public COffsetEngineJet()
-        {
-        }
-
         #region Public Properties
 
         public int PercentN1Engine1
@@ -22,12 +18,8 @@ namespace VALREFEN.AircraftType
             
             get
             {
-                int retVal;
-
                 // Converting to int rounds the percentage to the nearest whole value.
-                retVal = Convert.ToInt32(_percentN1Engine1.Value);
-
-                return retVal;
+                return Convert.ToInt32(_percentN1Engine1.Value);
             }
             set
             {
@@ -40,11 +32,7 @@ namespace VALREFEN.AircraftType
             
             get
             {
-                int retVal;
-
-                retVal = Convert.ToInt32(_percentN1Engine2.Value);
-
-                return retVal;
+                return Convert.ToInt32(_percentN1Engine2.Value);
             }
             set
             {

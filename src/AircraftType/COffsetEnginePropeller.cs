@@ -22,13 +22,6 @@ namespace VALREFEN.AircraftType
         private readonly Offset<float> _prop2TorqueValue = new Offset<float>("PropEngines", 2488);
         #endregion
 
-        #region Public Methods
-
-        public COffsetEnginePropeller()
-        {
-        }
-        #endregion
-
         #region Public Properties
 
         public int Prop1RPM
@@ -36,11 +29,7 @@ namespace VALREFEN.AircraftType
             
             get
             {
-                int retVal;
-
-                retVal = Convert.ToInt32(_prop1RPM.Value);
-
-                return retVal;
+                return Convert.ToInt32(_prop1RPM.Value);
             }
             set
             {
@@ -52,11 +41,7 @@ namespace VALREFEN.AircraftType
             
             get
             {
-                int retVal;
-
-                retVal = Convert.ToInt32(_prop2RPM.Value);
-
-                return retVal;
+                return Convert.ToInt32(_prop2RPM.Value);
             }
             set
             {
@@ -69,12 +54,8 @@ namespace VALREFEN.AircraftType
             
             get
             {
-                int retVal;
-
                 // A raw value of 16384 reads as 100 percent and 8192 as 50.
-                retVal = Convert.ToInt32(_prop1TorquePercent.Value / 16384.0 * 100);
-
-                return retVal;
+                return Convert.ToInt32(_prop1TorquePercent.Value / 16384.0 * 100);
             }
             set
             {
@@ -87,11 +68,7 @@ namespace VALREFEN.AircraftType
             
             get
             {
-                int retVal;
-
-                retVal = Convert.ToInt32(_prop2TorquePercent.Value / 16384.0 * 100);
-
-                return retVal;
+                return Convert.ToInt32(_prop2TorquePercent.Value / 16384.0 * 100);
             }
             set
             {

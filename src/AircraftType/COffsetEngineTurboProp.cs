@@ -18,9 +18,5 @@ namespace VALREFEN.AircraftType
 
         private FSUIPC.Offset<double> _percentN1Engine2 = new FSUIPC.Offset<double>("JetEngines", 0x2100);
         public int PercentN1Engine2 { get { return Convert.ToInt32(_percentN1Engine2.Value); } set { _percentN1Engine2.Value = value; } }
-
-        public COffsetEngineTurboProp()
-        {
-        }
     }
 }

@@ -164,7 +164,7 @@ namespace VALREFEN.Utility
             }
             if (flight.IsInitialized)
             {
-                flight.FuelConsumption = (int)flight.OffBlockFuel - offsets.ActualFuelOnBoardMass;
+                flight.FuelConsumption = flight.OffBlockFuel - offsets.ActualFuelOnBoardMass;
 
                 switch (flight)
                 {
@@ -719,7 +719,7 @@ namespace VALREFEN.Utility
                     }
                 case FlightStatus.GoAround:
                     oldStatus = flight.FlightPhase;
-                    if ((offsets.Altitude - (500 / Convert.ToDouble(1000))).CompareTo(previousSampledAltitude).Equals(1))
+                    if ((offsets.Altitude - 500 / 1000.0).CompareTo(previousSampledAltitude).Equals(1))
                     {
                         previousSampledAltitude = offsets.Altitude;
                     }
@@ -982,7 +982,7 @@ namespace VALREFEN.Utility
             clientCheckFlight.Endpoint.Address = VALREFENEndPoints.endpointAddressSendFlight;
             try
             {
-                return clientCheckFlight.CheckFlightValidity(Convert.ToInt32(idFlight), callsign);
+                return clientCheckFlight.CheckFlightValidity(idFlight, callsign);
             }
             catch (Exception e)
             {
@@ -996,7 +996,7 @@ namespace VALREFEN.Utility
             clientUploadFile.Endpoint.Address = VALREFENEndPoints.endpointAddressSendFlight;
             try
             {
-                clientUploadFile.SetFlightStatus(Convert.ToInt32(idFlight), status);
+                clientUploadFile.SetFlightStatus(idFlight, status);
             }
             catch (Exception e)
             {

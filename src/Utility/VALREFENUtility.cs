@@ -82,7 +82,7 @@ namespace VALREFEN.Utility
                             // Any failure of this call is only logged; the local status has
                             // already changed, so the same change is not sent again on the next
                             // pass.
-                            client.SetNetworkStatus(Convert.ToInt32(flight.IDFlight), NetworkDetector.NetworkOnline);
+                            client.SetNetworkStatus(flight.IDFlight, NetworkDetector.NetworkOnline);
                             VALREFENLogger.AppendToLogFile("INFO: " + MethodBase.GetCurrentMethod().DeclaringType?.ToString() + ": " + MethodBase.GetCurrentMethod().Name + ", Online network comunicato in piattaforma: " + NetworkDetector.NetworkOnline);
                         }
                         catch (Exception ex)
@@ -421,7 +421,7 @@ namespace VALREFEN.Utility
                         client.Endpoint.Address = VALREFENEndPoints.endpointAddressSendFlight;
                         try
                         {
-                            client.SetSimRunning(Convert.ToInt32(idFlight), simPlatformName);
+                            client.SetSimRunning(idFlight, simPlatformName);
                             // The platform is stored only after a successful call, so a failed
                             // report is retried on the next call.
                             lastSimDetected = simPlatformName;
