@@ -27,7 +27,7 @@ namespace VALREFEN.Utility
         private static DateTime lastDownloadTime;
         public static Task<string> whazzup;
         private static bool fileNotExisting = false;
-        public static bool wazzupFileDownloaded = false;
+        public static bool whazzupFileDownloaded = false;
 
         public static void CheckNetworks(CFlight flight)
         {
@@ -134,7 +134,7 @@ namespace VALREFEN.Utility
                             return ivaoIsOnline = true;
                         }
                     }
-                    wazzupFileDownloaded = true;
+                    whazzupFileDownloaded = true;
                 }
                 return ivaoIsOnline;
             }
@@ -306,7 +306,7 @@ namespace VALREFEN.Utility
         /// </summary>
         private static StreamWriter _writer = null;
 
-        public static void AppendToLogFile(string exception)
+        public static void AppendToLogFile(string message)
         {
             string docFolder = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
             // An empty LogDataPath falls back to an VALREFEN folder under Documents, which is created
@@ -326,7 +326,7 @@ namespace VALREFEN.Utility
 
             //Define the directory and file name to use.
             _writer = new StreamWriter(docFolder + "/VALREFENApplicationLog" + DateTime.Now.Date.ToString("yyyyMMdd") + ".log", true);
-            _writer.WriteLine(DateTime.UtcNow.ToString() + ": " + exception);
+            _writer.WriteLine(DateTime.UtcNow.ToString() + ": " + message);
             _writer.Flush();
             _writer.Close();
         }
