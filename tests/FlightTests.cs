@@ -9,7 +9,7 @@ using Xunit;
 namespace VALREFEN.Tests
 {
     /// <summary>
-    /// Jobs 2 and 3: the pilot's login, the flight list and the load of a flight.
+    /// The pilot's login, the flight list and the load of a flight.
     /// </summary>
     [Collection("StandIns")]
     public class FlightTests

@@ -8,7 +8,7 @@ using Xunit;
 namespace VALREFEN.Tests
 {
     /// <summary>
-    /// Job 6: the online network of the pilot, found on IVAO, VATSIM or SayIntentions and sent to
+    /// The online network of the pilot, found on IVAO, VATSIM or SayIntentions and sent to
     /// the portal when it changes.
     /// </summary>
     [Collection("StandIns")]

@@ -13,7 +13,7 @@ using Xunit;
 namespace VALREFEN.Tests
 {
     /// <summary>
-    /// Jobs 4, 5 and 7: the recording of the flight on the simulator stand-in, the ACARS telex on
+    /// The recording of the flight on the simulator stand-in, the ACARS telex on
     /// the way and the flight report at the end.
     /// </summary>
     [Collection("StandIns")]

@@ -6,7 +6,7 @@ using Xunit;
 namespace VALREFEN.Tests
 {
     /// <summary>
-    /// Job 1: the version check on load stays in force.
+    /// The version check on load stays in force.
     /// </summary>
     [Collection("StandIns")]
     public class StartTests

@@ -12,7 +12,7 @@ using Xunit;
 namespace VALREFEN.Tests
 {
     /// <summary>
-    /// Jobs 8, 9 and 10: the preferences, the debug screen and the logs.
+    /// The preferences, the debug screen and the logs.
     /// </summary>
     [Collection("StandIns")]
     public class WindowTests
